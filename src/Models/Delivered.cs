@@ -1,0 +1,12 @@
+namespace Brownie.Models
+{
+    public partial class Delivered
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Contact_num { get; set; }
+        public string Message { get; set; }
+        public string Time { get; set; }
+        public string category { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Brownie.Models
+{
+    public partial class Event
+    {
+        public int Id { get; set; }
+        public string path { get; set; }
+    }
+}
