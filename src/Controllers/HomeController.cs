@@ -75,7 +75,7 @@ namespace Brownie.Controllers
             {
                 var loginInfo = new NetworkCredential(FromMail, FromMailPwd);
                 var msg = new SmtpClient();
-                msg.Host = "smtp.gmail.com";
+                msg.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"];
                 msg.Port = 587;
                 msg.EnableSsl = true;
                 msg.DeliveryMethod = SmtpDeliveryMethod.Network;
