@@ -25,12 +25,15 @@ dotnet build "$ROOT/src/Brownie.csproj" -nologo -v q
 for f in "$RUN"/*.pid; do [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null || true; rm -f "$f"; done
 sleep 1
 
-if [ ! -f "$RUN/cert.pem" ]; then
+# One certificate for localhost a machine: Mono's store keeps the first one of a subject.
+CERT="${XDG_CONFIG_HOME:-$HOME/.config}/brownie-smtp"
+if [ ! -f "$CERT/cert.pem" ]; then
+  mkdir -p "$CERT"
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
-    -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
-  cert-sync --user "$RUN/cert.pem" >/dev/null
+    -keyout "$CERT/key.pem" -out "$CERT/cert.pem" 2>/dev/null
 fi
-nohup /usr/bin/python3 "$ROOT/stubs/smtp_stub.py" "$RUN/cert.pem" "$RUN/key.pem" "$RUN/mail" >"$RUN/smtp.log" 2>&1 &
+cert-sync --user "$CERT/cert.pem" >/dev/null
+nohup /usr/bin/python3 "$ROOT/stubs/smtp_stub.py" "$CERT/cert.pem" "$CERT/key.pem" "$RUN/mail" >"$RUN/smtp.log" 2>&1 &
 echo $! >"$RUN/smtp.pid"
 
 nohup fastcgi-mono-server4 /applications=/:"$ROOT/src/" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
