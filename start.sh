@@ -4,7 +4,7 @@
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/.run"
-mkdir -p "$RUN" "$RUN/mail"
+mkdir -p "$RUN/mail"
 
 need=""
 for p in mono-devel mono-fastcgi-server4 libmono-microsoft-web-infrastructure1.0-cil nginx-light postgresql python3-aiosmtpd openssl; do
