@@ -33,6 +33,9 @@ namespace Brownie.Tests
             var site = new Site();
             site.Get("/Admin/kids");
             Assert.Equal("/Admin", site.Url.AbsolutePath);
+            site.Get("/Home/Index");
+            site.Get("/Admin/kids");
+            Assert.Equal("/Admin", site.Url.AbsolutePath);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Brownie.Tests
             site.Login();
             var list = site.Get("/Admin/feedback");
             Assert.Contains(message, list);
-            Assert.DoesNotContain(message, site.Get("/Admin/Delfeedback/" + Site.IdAfter(list, message, "Delfeedback")));
+            Assert.DoesNotContain(message, site.Post("/Admin/Delfeedback/" + Site.IdAfter(list, message, "Delfeedback")));
         }
 
         [Fact]
@@ -49,14 +49,14 @@ namespace Brownie.Tests
             site.Login();
             var orders = site.Get("/Admin/orders");
             Assert.Contains("<td>Package 7</td>", orders);
-            orders = site.Get("/Admin/RemOrder/" + Site.IdAfter(orders, removed, "RemOrder"));
+            orders = site.Post("/Admin/RemOrder/" + Site.IdAfter(orders, removed, "RemOrder"));
             Assert.DoesNotContain(removed, orders);
-            var done = site.Get("/Admin/DelOrder/" + Site.IdAfter(orders, delivered, "DelOrder"));
+            var done = site.Post("/Admin/DelOrder/" + Site.IdAfter(orders, delivered, "DelOrder"));
             Assert.DoesNotContain(delivered, done);
 
             var list = site.Get("/Admin/deliveredOrders");
             Assert.Contains(delivered, list);
-            Assert.DoesNotContain(delivered, site.Get("/Admin/RemDelOrder/" + Site.IdAfter(list, delivered, "RemDelOrder")));
+            Assert.DoesNotContain(delivered, site.Post("/Admin/RemDelOrder/" + Site.IdAfter(list, delivered, "RemDelOrder")));
         }
 
         [Fact]
@@ -71,7 +71,7 @@ namespace Brownie.Tests
 
             site.Login();
             var list = site.Get("/Admin/Showcomment");
-            Assert.DoesNotContain(first, site.Get("/Admin/RemCmnt/" + Site.IdAfter(list, first, "RemCmnt")));
+            Assert.DoesNotContain(first, site.Post("/Admin/RemCmnt/" + Site.IdAfter(list, first, "RemCmnt")));
         }
     }
 }

@@ -16,14 +16,19 @@ namespace Brownie.Tests
 
         public Uri Url { get; private set; }
 
+        // The anti-forgery token of the last page that had a form with one; sent with each post.
+        private string token;
+
         public string Get(string path) => Read(client.GetAsync(Base + path).Result);
 
-        public string Post(string path, Dictionary<string, string> form) =>
-            Read(client.PostAsync(Base + path, new FormUrlEncodedContent(form)).Result);
+        public HttpStatusCode Status(string path) => client.GetAsync(Base + path).Result.StatusCode;
+
+        public string Post(string path, Dictionary<string, string> form = null) =>
+            Read(client.PostAsync(Base + path, new FormUrlEncodedContent(new Dictionary<string, string>(form ?? new Dictionary<string, string>()) { ["__RequestVerificationToken"] = token ?? "" })).Result);
 
         public string Upload(string path, string fileName, Dictionary<string, string> form = null)
         {
-            var content = new MultipartFormDataContent();
+            var content = new MultipartFormDataContent { { new StringContent(token ?? ""), "__RequestVerificationToken" } };
             foreach (var field in form ?? new Dictionary<string, string>())
                 content.Add(new StringContent(field.Value), field.Key);
             content.Add(new ByteArrayContent(new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10 }), "file", fileName);
@@ -37,10 +42,13 @@ namespace Brownie.Tests
         {
             Url = response.RequestMessage.RequestUri;
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return response.Content.ReadAsStringAsync().Result;
+            var page = response.Content.ReadAsStringAsync().Result;
+            var found = Regex.Match(page, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"");
+            if (found.Success) token = found.Groups[1].Value;
+            return page;
         }
 
-        // The id in the first link to /Admin/<action>/<id> after marker in the page.
+        // The id in the first link or form to /Admin/<action>/<id> after marker in the page.
         public static string IdAfter(string page, string marker, string action) =>
             Regex.Match(page, Regex.Escape(marker) + @"[\s\S]*?/Admin/" + action + @"/(\d+)").Groups[1].Value;
 

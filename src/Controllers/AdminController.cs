@@ -93,7 +93,7 @@ namespace Brownie.Controllers
 
 
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult wed(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -159,7 +159,7 @@ namespace Brownie.Controllers
             
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateW(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -171,6 +171,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.Weddings.Any(n => n.Id != id && n.pathzoom == "~/Content/images/wedding/zoom/" + fileName))
+                    {
+                        return RedirectToAction("Addwed", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/wedding/zoom/"), fileName);
                     file.SaveAs(path);
@@ -191,6 +195,7 @@ namespace Brownie.Controllers
 
 
         //////delete wedding
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deletewed(int id)
         {
             if (Session["id"] != null)
@@ -246,7 +251,7 @@ namespace Brownie.Controllers
                 return RedirectToAction("Index");
             }
         }
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addkids(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -288,6 +293,7 @@ namespace Brownie.Controllers
         }
 
         ////////delete kid
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deletekid(int id)
         {
             if (Session["id"] != null)
@@ -304,7 +310,7 @@ namespace Brownie.Controllers
         }
 
         //////update kid image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updatek(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -315,6 +321,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.kids.Any(n => n.Id != id && n.path == "~/Content/images/kids/" + fileName))
+                    {
+                        return RedirectToAction("kids", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/kids/"), fileName);
                     file.SaveAs(path);
@@ -379,6 +389,7 @@ namespace Brownie.Controllers
         }
 
         ///////remove single  order///
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult RemOrder(int id)
         {
             if (Session["id"] != null)
@@ -397,6 +408,7 @@ namespace Brownie.Controllers
         }
 
         ////delete order and record in delivered
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DelOrder(int id)
         {
             if (Session["id"] != null)
@@ -450,6 +462,7 @@ namespace Brownie.Controllers
 
 
         /// delete single delivered order
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult RemDelOrder(int id)
         {
             if (Session["id"] != null)
@@ -491,6 +504,7 @@ namespace Brownie.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delfeedback(int id)
         {
             if (Session["id"] != null)
@@ -512,6 +526,7 @@ namespace Brownie.Controllers
 
 
         ////////delete brand
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deletebrand(int id)
         {
             if (Session["id"] != null)
@@ -555,7 +570,7 @@ namespace Brownie.Controllers
 
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addbrand(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -619,7 +634,7 @@ namespace Brownie.Controllers
 
 
         //////update brand image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateB(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -630,6 +645,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.brands.Any(n => n.Id != id && n.path == "~/Content/images/brand/" + fileName))
+                    {
+                        return RedirectToAction("brand", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/brand/"), fileName);
                     file.SaveAs(path);
@@ -677,7 +696,7 @@ namespace Brownie.Controllers
         }
 
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addportrait(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -724,7 +743,7 @@ namespace Brownie.Controllers
 
 
         //////update  image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateportrait(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -739,6 +758,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.portraits.Any(n => n.Id != id && n.path == "~/Content/images/portrait/" + fileName))
+                    {
+                        return RedirectToAction("portrait", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/portrait/"), fileName);
                     file.SaveAs(path);
@@ -746,7 +769,7 @@ namespace Brownie.Controllers
                     se.path = "~/Content/images/portrait/" + fileName;
                     e.SaveChanges();
 
-                    return RedirectToAction("Index");
+                    return RedirectToAction("portrait");
 
                 }
                 {
@@ -760,6 +783,7 @@ namespace Brownie.Controllers
 
 
         ////////delete portrait
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deleteportrait(int id)
         {
             if (Session["id"] != null)
@@ -792,7 +816,7 @@ namespace Brownie.Controllers
 
 
         //////update portrait image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateP(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -803,6 +827,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.portraits.Any(n => n.Id != id && n.path == "~/Content/images/portrait/" + fileName))
+                    {
+                        return RedirectToAction("portrait", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/portrait/"), fileName);
                     file.SaveAs(path);
@@ -854,6 +882,7 @@ namespace Brownie.Controllers
         }
 
         ////////delete event
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deleteEvent(int id)
         {
             if (Session["id"] != null)
@@ -870,7 +899,7 @@ namespace Brownie.Controllers
 
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addEvent(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -930,7 +959,7 @@ namespace Brownie.Controllers
 
 
         //////update event image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateE(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -941,6 +970,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.Events.Any(n => n.Id != id && n.path == "~/Content/images/Event/" + fileName))
+                    {
+                        return RedirectToAction("events", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/Event/"), fileName);
                     file.SaveAs(path);
@@ -981,6 +1014,7 @@ namespace Brownie.Controllers
         }
 
         ////////delete product
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deleteproduct(int id)
         {
             if (Session["id"] != null)
@@ -995,7 +1029,7 @@ namespace Brownie.Controllers
                 return RedirectToAction("Index");
             }
         }
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addproduct(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -1059,7 +1093,7 @@ namespace Brownie.Controllers
         }
 
         //////update product image
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult updateF(int id, HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -1070,6 +1104,10 @@ namespace Brownie.Controllers
 
 
                     var fileName = Path.GetFileName(file.FileName);
+                    if (e.products.Any(n => n.Id != id && n.path == "~/Content/images/product/" + fileName))
+                    {
+                        return RedirectToAction("product", new { error = "Image already exist!" });
+                    }
 
                     var path = Path.Combine(Server.MapPath("~/Content/images/product/"), fileName);
                     file.SaveAs(path);
@@ -1109,6 +1147,7 @@ namespace Brownie.Controllers
 
 
         /////remve comment
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult RemCmnt(int id)
         {
             if (Session["id"] != null)
@@ -1130,10 +1169,11 @@ namespace Brownie.Controllers
 
         /////////////////////package
 
-        public ActionResult package()
+        public ActionResult package(string error = "")
         {
             if (Session["id"] != null)
             {
+                ViewBag.Message = error;
                 var pk = from n in e.packages
                          orderby n.Id descending
 
@@ -1154,7 +1194,7 @@ namespace Brownie.Controllers
 
 
         }
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult addpkg(HttpPostedFileBase file)
         {
             if (Session["id"] != null)
@@ -1167,6 +1207,10 @@ namespace Brownie.Controllers
                     if (!IsImageFile(fileName))
                     {
                         return RedirectToAction("package");
+                    }
+                    if (e.packages.Any(n => n.path == "~/Content/images/pkg/" + fileName))
+                    {
+                        return RedirectToAction("package", new { error = "Image already exist!" });
                     }
                     var path = Path.Combine(Server.MapPath("~/Content/images/pkg/"), fileName);
                     file.SaveAs(path);
@@ -1188,6 +1232,7 @@ namespace Brownie.Controllers
 
 
         ////////delete pkg
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult deletepkg(int id)
         {
             if (Session["id"] != null)
@@ -1205,6 +1250,13 @@ namespace Brownie.Controllers
 
         }
 
-
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                e.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

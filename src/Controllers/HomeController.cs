@@ -14,19 +14,19 @@ namespace Brownie.Controllers
         private Database1Entities3 context = new Database1Entities3();
         public ActionResult Index()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             return View();
         }
 
         public ActionResult portfolio_details()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             return View();
         }
 
         public ActionResult SaveFeedback()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             Models.Contact c = new Models.Contact();
             string n = Request["name"];
             string e = Request["email"];
@@ -43,7 +43,7 @@ namespace Brownie.Controllers
 
         public ActionResult Order(string error = "")
         {
-            Session["id"] = "";
+            Session["id"] = null;
             ViewBag.Message = error;
             return View(context.packages.ToList());
         }
@@ -51,7 +51,7 @@ namespace Brownie.Controllers
         public ActionResult AddOrder()
         {
             Models.Order c = new Models.Order();
-            Session["id"] = "";
+            Session["id"] = null;
             string n = Request["name"];
             string ph = Request["phone"];
             string m = Request["msg"];
@@ -74,15 +74,19 @@ namespace Brownie.Controllers
             try
             {
                 var loginInfo = new NetworkCredential(FromMail, FromMailPwd);
-                var msg = new SmtpClient();
-                msg.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"];
-                msg.Port = 587;
-                msg.EnableSsl = true;
-                msg.DeliveryMethod = SmtpDeliveryMethod.Network;
-                msg.Credentials = loginInfo;
-                msg.Timeout = 10000;
-                MailMessage message = new MailMessage(FromMail, "orders@studio.example", "Order", "Name: " + c.Name + "\nContact: " + c.Contact_num + "\nAdditional Information: " + c.Message + "\nCategory: " + cat+ " \nPackage: " + pack+ " \nDate: "+date);
-                msg.Send(message);
+                using (var msg = new SmtpClient())
+                {
+                    msg.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"];
+                    msg.Port = 587;
+                    msg.EnableSsl = true;
+                    msg.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    msg.Credentials = loginInfo;
+                    msg.Timeout = 10000;
+                    using (MailMessage message = new MailMessage(FromMail, "orders@studio.example", "Order", "Name: " + c.Name + "\nContact: " + c.Contact_num + "\nAdditional Information: " + c.Message + "\nCategory: " + cat+ " \nPackage: " + pack+ " \nDate: "+date))
+                    {
+                        msg.Send(message);
+                    }
+                }
                 Console.WriteLine("Email Sent");
 
             }
@@ -96,14 +100,14 @@ namespace Brownie.Controllers
 
         public ActionResult contact(string error = "")
         {
-            Session["id"] = "";
+            Session["id"] = null;
             ViewBag.Message = error;
             return View();
         }
 
         public ActionResult aboutus()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.comments
                          orderby n.Id descending
                          select n);
@@ -117,7 +121,7 @@ namespace Brownie.Controllers
 
         public ActionResult Addcomment()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             string nam = Request["name"];
             string cmt = Request["cmnt"];
             comment com = new comment();
@@ -131,7 +135,7 @@ namespace Brownie.Controllers
 
         public ActionResult Wedding()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.Weddings
                          orderby n.Id descending
                          select n);
@@ -146,23 +150,23 @@ namespace Brownie.Controllers
 
         public ActionResult _slider()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             return PartialView();
         }
         public ActionResult _header()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             return PartialView();
         }
         public ActionResult _footer()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             return PartialView();
         }
 
         public ActionResult kids()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.kids
                          orderby n.Id descending
                          select n);
@@ -176,7 +180,7 @@ namespace Brownie.Controllers
 
         public ActionResult Events()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.Events
                          orderby n.Id descending
                          select n);
@@ -189,7 +193,7 @@ namespace Brownie.Controllers
         }
         public ActionResult Brand()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.brands
                          orderby n.Id descending
                          select n);
@@ -203,7 +207,7 @@ namespace Brownie.Controllers
 
         public ActionResult Product()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.products
                          orderby n.Id descending
                          select n);
@@ -217,7 +221,7 @@ namespace Brownie.Controllers
 
         public ActionResult Portrait()
         {
-            Session["id"] = "";
+            Session["id"] = null;
             var posts = (from n in context.portraits
                          orderby n.Id descending
                          select n);
@@ -229,5 +233,13 @@ namespace Brownie.Controllers
             return View(prt);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                context.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }
