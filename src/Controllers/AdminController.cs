@@ -200,8 +200,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new Wedding();
-                ss = e.Weddings.First(p => p.Id == id);
+                var ss = e.Weddings.First(p => p.Id == id);
                 e.Weddings.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("Addwed");
@@ -298,8 +297,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new kid();
-                ss = e.kids.First(p => p.Id == id);
+                var ss = e.kids.First(p => p.Id == id);
                 e.kids.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("kids");
@@ -531,8 +529,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new brand();
-                ss = e.brands.First(p => p.Id == id);
+                var ss = e.brands.First(p => p.Id == id);
                 e.brands.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("brand");
@@ -788,8 +785,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new portrait();
-                ss = e.portraits.First(p => p.Id == id);
+                var ss = e.portraits.First(p => p.Id == id);
                 e.portraits.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("portrait");
@@ -887,8 +883,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new Event();
-                ss = e.Events.First(p => p.Id == id);
+                var ss = e.Events.First(p => p.Id == id);
                 e.Events.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("events");
@@ -1019,8 +1014,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new product();
-                ss = e.products.First(p => p.Id == id);
+                var ss = e.products.First(p => p.Id == id);
                 e.products.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("product");
@@ -1237,8 +1231,7 @@ namespace Brownie.Controllers
         {
             if (Session["id"] != null)
             {
-                var ss = new package();
-                ss = e.packages.First(p => p.Id == id);
+                var ss = e.packages.First(p => p.Id == id);
                 e.packages.Remove(ss);
                 e.SaveChanges();
                 return RedirectToAction("package");
