@@ -197,12 +197,12 @@ namespace Brownie.Controllers
             var posts = (from n in context.brands
                          orderby n.Id descending
                          select n);
-            List<brand> wed = new List<brand>();
+            List<brand> brd = new List<brand>();
             foreach (brand c in posts)
             {
-                wed.Add(c);
+                brd.Add(c);
             }
-            return View(wed);
+            return View(brd);
         }
 
         public ActionResult Product()
