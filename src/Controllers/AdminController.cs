@@ -184,10 +184,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("Addwed");
 
                 }
+                else
                 {
                     return RedirectToAction("UpdateWed", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -205,6 +207,7 @@ namespace Brownie.Controllers
                 e.SaveChanges();
                 return RedirectToAction("Addwed");
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -282,10 +285,12 @@ namespace Brownie.Controllers
                     e.SaveChanges();
                     return RedirectToAction("kids");
                 }
+                else
                 {
                     return RedirectToAction("kids");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -302,6 +307,7 @@ namespace Brownie.Controllers
                 e.SaveChanges();
                 return RedirectToAction("kids");
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -332,10 +338,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("kids");
 
                 }
+                else
                 {
                     return RedirectToAction("Updatekid", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -534,6 +542,7 @@ namespace Brownie.Controllers
                 e.SaveChanges();
                 return RedirectToAction("brand");
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -599,10 +608,12 @@ namespace Brownie.Controllers
                     e.SaveChanges();
                     return RedirectToAction("brand");
                 }
+                else
                 {
                     return RedirectToAction("brand");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -655,10 +666,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("brand");
 
                 }
+                else
                 {
                     return RedirectToAction("UpdateBrand", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -725,10 +738,12 @@ namespace Brownie.Controllers
                     e.SaveChanges();
                     return RedirectToAction("portrait");
                 }
+                else
                 {
                     return RedirectToAction("portrait");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -769,10 +784,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("portrait");
 
                 }
+                else
                 {
                     return RedirectToAction("portrait");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -836,10 +853,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("portrait");
 
                 }
+                else
                 {
                     return RedirectToAction("UpdatePort", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -888,6 +907,7 @@ namespace Brownie.Controllers
                 e.SaveChanges();
                 return RedirectToAction("events");
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -926,10 +946,12 @@ namespace Brownie.Controllers
                     e.SaveChanges();
                     return RedirectToAction("events");
                 }
+                else
                 {
                     return RedirectToAction("events");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -978,10 +1000,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("events");
 
                 }
+                else
                 {
                     return RedirectToAction("UpdateEvent", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -1019,6 +1043,7 @@ namespace Brownie.Controllers
                 e.SaveChanges();
                 return RedirectToAction("product");
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -1055,10 +1080,12 @@ namespace Brownie.Controllers
                     e.SaveChanges();
                     return RedirectToAction("product");
                 }
+                else
                 {
                     return RedirectToAction("product");
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
@@ -1111,10 +1138,12 @@ namespace Brownie.Controllers
                     return RedirectToAction("product");
 
                 }
+                else
                 {
                     return RedirectToAction("UpdateFine", new { id = id });
                 }
             }
+            else
             {
                 return RedirectToAction("Index");
             }
